@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class genericassigment : MonoBehaviour
+{
+	private GameObject owncar;
+
+	private void Start()
+	{
+	}
+}
