@@ -160,6 +160,21 @@ public static class Program
 		return obj;
 	}
 
+	/// <summary>A canvas with the panels, only the first-shown one active, each with buttons that send their own name.</summary>
+	private static GameObject[] Panels(string[] names, int shownFirst, string[][] buttonNames, GameObject target, string handler)
+	{
+		Transform canvas = Make("Canvas").transform;
+		GameObject[] panels = names.Select((name, i) => Listed(Make(name, canvas, i == shownFirst))).ToArray();
+		for (int i = 0; i < panels.Length; i++)
+		{
+			foreach (string name in buttonNames[i])
+			{
+				Clickable(name, panels[i].transform, target, handler, name);
+			}
+		}
+		return panels;
+	}
+
 	/// <summary>Each scene has one; the copy that comes with a reloaded scene removes itself.</summary>
 	private static void NewScene()
 	{
@@ -176,18 +191,11 @@ public static class Program
 		NewScene();
 		GameObject menu = Make("MainMenu");
 		MainMenuScripts scripts = menu.AddComponent<MainMenuScripts>();
-		Transform canvas = Make("Canvas").transform;
 		string[] panelNames = { "MainPanel", "BikeSelectionPanel", "LevelSelectionPanel", "QuitPanel", "LoadingPanel", "SettingsPanel" };
-		scripts.Menupanel = panelNames.Select((name, i) => Listed(Make(name, canvas, i == 0))).ToArray();
+		string[][] panelButtons = { new[] { "Play", "Setting", "RateUs", "MoreGames", "PrivacyPolicy" }, new[] { "Prev", "Next", "MenuBack" }, new[] { "CarselectionBack" }, new[] { "Cross", "Tick" }, new string[0], new[] { "Crossstting" } };
+		scripts.Menupanel = Panels(panelNames, 0, panelButtons, menu, "MainMenubtn");
 		Transform[] panels = scripts.Menupanel.Select(p => p.transform).ToArray();
-		foreach (string name in new[] { "Play", "Setting", "RateUs", "MoreGames", "PrivacyPolicy" })
-		{
-			Clickable(name, panels[0], menu, "MainMenubtn", name);
-		}
-		foreach (string name in new[] { "Prev", "Next", "MenuBack" })
-		{
-			Clickable(name, panels[1], menu, "MainMenubtn", name);
-		}
+		Transform canvas = panels[0].parent;
 		(string name, string handler)[] bikeButtons = { ("use", "use"), ("use 1", "usecar1"), ("buy 1", "buycar1"), ("use 2", "usecar2"), ("buy 2", "buycar2") };
 		scripts.carslectbtn = bikeButtons.Select(b => Clickable(b.name, panels[1], menu, "MainMenubtn", b.handler, false)).ToArray();
 		scripts.lockimg1 = Listed(Make("lock1", panels[1], false));
@@ -201,12 +209,8 @@ public static class Program
 			// Level 1 is playable for a new player.
 			Clickable("Level" + level, scripts.levelselectionactive.transform, menu, "Levelselection", level).GetComponent<Button>().interactable = level == 1;
 		}
-		Clickable("CarselectionBack", panels[2], menu, "MainMenubtn", "CarselectionBack");
-		Clickable("Cross", panels[3], menu, "MainMenubtn", "Cross");
-		Clickable("Tick", panels[3], menu, "MainMenubtn", "Tick");
 		scripts.Soundon = Clickable("Soundon", panels[5], menu, "MainMenubtn", "SoundOn", false);
 		scripts.Soundoff = Clickable("Soundoff", panels[5], menu, "MainMenubtn", "SoundOff");
-		Clickable("Crossstting", panels[5], menu, "MainMenubtn", "Crossstting");
 		scripts.winscore = Label("Score", canvas);
 		scripts.bikeMaterial = bikeMaterial;
 		scripts.bikeTexture = bikeTextures;
@@ -231,17 +235,10 @@ public static class Program
 		NewScene();
 		GameObject manager = Make("GameManager");
 		GameManager game = manager.AddComponent<GameManager>();
-		Transform canvas = Make("Canvas").transform;
 		string[] panelNames = { "WinPanel", "FailPanel", "PausePanel", "IntroPanel", "PlayPanel" };
-		game.gmpanels = panelNames.Select((name, i) => Listed(Make(name, canvas, i == 3))).ToArray();
 		string[][] panelButtons = { new[] { "Next", "Home", "Restart" }, new[] { "Restart", "Home" }, new[] { "Resume", "Restart", "Home" }, new string[0], new[] { "pause", "closbtn" } };
-		for (int i = 0; i < panelButtons.Length; i++)
-		{
-			foreach (string name in panelButtons[i])
-			{
-				Clickable(name, game.gmpanels[i].transform, manager, "gameplaybtn", name);
-			}
-		}
+		game.gmpanels = Panels(panelNames, 3, panelButtons, manager, "gameplaybtn");
+		Transform canvas = game.gmpanels[0].transform.parent;
 		game.timerText = Label("Timer", canvas);
 		game.winscore = Label("Score", canvas);
 		game.bikeMaterial = bikeMaterial;

@@ -42,11 +42,6 @@ namespace UnityEngine
 		{
 			return From(Numerics.Vector3.Lerp(a.N, b.N, Math.Clamp(t, 0f, 1f)));
 		}
-
-		public override string ToString()
-		{
-			return $"({x:0.00}, {y:0.00}, {z:0.00})";
-		}
 	}
 
 	public struct Quaternion

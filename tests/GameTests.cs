@@ -73,7 +73,7 @@ public class GameTests : Play
 		Assert.Equal(1030, PlayerPrefs.GetInt("WinScore"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Unlocklevels"));
 		Assert.Equal(2, Logged("ads: interstitial shown"));
-		Assert.Contains("buttons: Level1 Level2 (Level3)", Run("gameplaybtn Next"));
+		Assert.Contains(" Level1 Level2 (Level3) ", Run("gameplaybtn Next"));
 		Assert.True(Shown("LevelSelectionPanel"));
 		Run("Levelselection 1", "wait 3.5");
 		PassAllCheckpoints();
