@@ -29,8 +29,9 @@ public class MenuTests : Play
 		Assert.Contains("shown: BikeSelectionPanel lock1 price1\nbuttons: Prev Next MenuBack use 1 buy 1", Run("MainMenubtn Next"));
 		Assert.Contains("shown: BikeSelectionPanel lock2 price2\nbuttons: Prev Next MenuBack use 2 buy 2", Run("MainMenubtn Next", "MainMenubtn Next"));
 		Assert.Contains("bike: bike2", Run("MainMenubtn Next"));
-		Assert.Contains("bike: bike0", Run("MainMenubtn Prev", "MainMenubtn Prev", "MainMenubtn Prev"));
-		Run("MainMenubtn Next", "MainMenubtn MenuBack");
+		Assert.Contains("bike: bike1", Run("MainMenubtn Prev"));
+		Assert.Contains("bike: bike1", Run("MainMenubtn Prev", "MainMenubtn Prev", "MainMenubtn Next"));
+		Run("MainMenubtn MenuBack");
 		Assert.True(Shown("MainPanel"));
 		Assert.False(Shown("BikeSelectionPanel"));
 		Assert.Contains("bike: bike0", Run("MainMenubtn Play"));
