@@ -53,16 +53,14 @@ namespace UnityEngine
 				behaviour.awoken = true;
 				Call(behaviour, "Awake");
 			}
-			foreach (string message in new[] { "Start", "Update" })
+			foreach (MonoBehaviour behaviour in live.Where(b => !b.started && b.enabled && b.gameObject.activeInHierarchy))
 			{
-				foreach (MonoBehaviour behaviour in live.Where(b => b.enabled && b.gameObject.activeInHierarchy))
-				{
-					if (message == "Update" || !behaviour.started)
-					{
-						behaviour.started = true;
-						Call(behaviour, message);
-					}
-				}
+				behaviour.started = true;
+				Call(behaviour, "Start");
+			}
+			foreach (MonoBehaviour behaviour in live.Where(b => b.enabled && b.gameObject.activeInHierarchy))
+			{
+				Call(behaviour, "Update");
 			}
 			foreach (Pending due in pending.Where(p => p.due <= now + 1e-9).OrderBy(p => p.due).ToList())
 			{
