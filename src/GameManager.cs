@@ -58,6 +58,8 @@ public class GameManager : MonoBehaviour
 
 	bool callFailOnce;
 
+	bool callWinOnce;
+
 	bool isPause;
 
 	/// <summary>
@@ -201,7 +203,7 @@ public class GameManager : MonoBehaviour
 		{
 			// Subtracts deltaTime though each pass waits 0.001 seconds, so the timer follows game
 			// time and nearly stops when timeScale is set to 0.0001.
-			this.timeperlevels -= Time.deltaTime;
+			this.timeperlevels = Mathf.Max(this.timeperlevels - Time.deltaTime, 0f);
 		}
 		else if (this.timeperlevels <= 0f && !callFailOnce)
 		{
@@ -213,8 +215,9 @@ public class GameManager : MonoBehaviour
 		}	
 
 
-		if (this.iswin && !this.isfailed)
+		if (this.iswin && !this.isfailed && !callWinOnce)
 		{
+			callWinOnce = true;
 			this.gmpanels[0].SetActive(true);
 			this.playercar.gameObject.GetComponent<AudioSource>().enabled = false;
 			// Only winning the highest unlocked level unlocks the next, so replaying earlier
@@ -251,8 +254,8 @@ public class GameManager : MonoBehaviour
 					unityhezapstartapp = false;
 				}
 			}
-			// Cleared so the win block runs once; arrowrotate sets it again each frame while all
-			// checkpoints are passed.
+			// Cleared as well, but arrowrotate sets it again each frame while all checkpoints are
+			// passed, so callWinOnce keeps the win block to one run.
 			this.iswin = false;
 			AnalyticsEvent.LevelComplete(MainMenuScripts._instance.levelSelbtnnumber);
 		}
@@ -328,9 +331,12 @@ public class GameManager : MonoBehaviour
 			isPause = false;
 			this.gmpanels[2].SetActive(false);
 			this.playercar.gameObject.GetComponent<AudioSource>().enabled = true;
+			CancelInvoke("timedel");
 			Time.timeScale = 1f;
 			bannerPause.Hide();
 			bannerPause.Destroy();
+			// A destroyed banner cannot show again, so each is made anew for its next show.
+			bannerPause = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 
 			bannerGamePlay.LoadAd(getAdRequest());
 			bannerGamePlay.Show();
@@ -361,6 +367,7 @@ public class GameManager : MonoBehaviour
 
 			bannerGamePlay.Hide();
 			bannerGamePlay.Destroy();
+			bannerGamePlay = new BannerView(bannerId, new AdSize(300, 60), AdPosition.TopRight);
 
 			bannerPause.LoadAd(getAdRequest());
 			bannerPause.Show();

@@ -90,7 +90,8 @@ public class MainMenuScripts : MonoBehaviour
 			}
 		}
 		// ishome is set by GameManager's Home button, so returning from a level shows the loading
-		// panel and an interstitial, then the menu after 5 seconds.
+		// panel, then after 5 seconds the menu and an interstitial, which has had those seconds to
+		// load.
 		if (PlayerPrefs.GetInt("ishome") == 1)
 		{
 			PlayerPrefs.SetInt("ishome", 0);
@@ -98,11 +99,6 @@ public class MainMenuScripts : MonoBehaviour
 			this.Menupanel[0].SetActive(false);
 
 
-			if (intVideo.IsLoaded())
-			{
-				intVideo.Show();
-				intVideo.LoadAd(getAdRequest());
-			}
 			this.interstitailadd = false;
 			base.Invoke("MenuLoading", 5f);
 		}
@@ -255,11 +251,18 @@ public class MainMenuScripts : MonoBehaviour
 			bannerQuit.Show();
 			bannerMain.Hide();
             bannerMain.Destroy();
+			// A destroyed banner cannot show again, so each is made anew for its next show.
+			bannerMain = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 		}
 	}
 
 	public void MenuLoading()
 	{
+		if (intVideo.IsLoaded())
+		{
+			intVideo.Show();
+			intVideo.LoadAd(getAdRequest());
+		}
 		this.Menupanel[0].SetActive(true);
 		this.Menupanel[4].SetActive(false);
 	}
@@ -278,12 +281,14 @@ public class MainMenuScripts : MonoBehaviour
 			bannerCarSelection.Show();
 			bannerMain.Hide();
             bannerMain.Destroy(); 
+			bannerMain = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 			break;
 		case "Setting":
 			this.Menupanel[0].SetActive(false);
 			this.Menupanel[5].SetActive(true);
 			bannerMain.Hide();
             bannerMain.Destroy();
+			bannerMain = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 			bannerSettings.LoadAd(getAdRequest());
 			bannerSettings.Show();
 			break;
@@ -302,6 +307,7 @@ public class MainMenuScripts : MonoBehaviour
 
 			bannerLevel1.Hide();
 			bannerLevel1.Destroy();
+			bannerLevel1 = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 
 			bannerCarSelection.LoadAd(getAdRequest());
 			bannerCarSelection.Show();
@@ -315,6 +321,7 @@ public class MainMenuScripts : MonoBehaviour
 			bannerMain.Show();
 			bannerCarSelection.Hide();
             bannerCarSelection.Destroy();
+			bannerCarSelection = new BannerView(bannerId, AdSize.Banner, AdPosition.BottomLeft);
 			break;
 		case "Prev":
 			// camlerpcount1 is kept between 0 and 2, the bikes with textures and button cases.
@@ -349,6 +356,7 @@ public class MainMenuScripts : MonoBehaviour
 
 			bannerQuit.Hide();
 			bannerQuit.Destroy();
+			bannerQuit = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 
 			bannerMain.LoadAd(getAdRequest());
 			bannerMain.Show();
@@ -363,6 +371,7 @@ public class MainMenuScripts : MonoBehaviour
 
 			bannerSettings.Hide();
             bannerSettings.Destroy();
+			bannerSettings = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 
 			bannerMain.LoadAd(getAdRequest());
 			bannerMain.Show();
@@ -418,6 +427,7 @@ public class MainMenuScripts : MonoBehaviour
 
 		bannerCarSelection.Hide();
 		bannerCarSelection.Destroy();
+		bannerCarSelection = new BannerView(bannerId, AdSize.Banner, AdPosition.BottomLeft);
 		bannerLevel1.LoadAd(getAdRequest());
 		bannerLevel1.Show();
 	}

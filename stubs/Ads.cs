@@ -98,10 +98,12 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	/// <summary>Loaded after LoadAd until Show.</summary>
+	/// <summary>Loaded from the frame after LoadAd, as an ad network answers later, until Show.</summary>
 	public class InterstitialAd
 	{
-		private bool loaded;
+		private bool requested;
+
+		private int requestFrame;
 
 		public InterstitialAd(string adUnitId)
 		{
@@ -109,19 +111,20 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
+			requested = true;
+			requestFrame = Host.frame;
 		}
 
 		public bool IsLoaded()
 		{
-			return loaded;
+			return requested && Host.frame > requestFrame;
 		}
 
 		public void Show()
 		{
-			if (loaded)
+			if (IsLoaded())
 			{
-				loaded = false;
+				requested = false;
 				Host.Log("ads: interstitial shown");
 			}
 		}

@@ -157,6 +157,12 @@ namespace UnityEngine
 			Host.pending.Add(new Host.Pending { owner = this, due = Host.now + time, method = methodName });
 		}
 
+		/// <summary>Drops this behaviour's pending Invokes of that method.</summary>
+		public void CancelInvoke(string methodName)
+		{
+			Host.pending.RemoveAll(p => p.owner == this && p.method == methodName);
+		}
+
 		/// <summary>Runs the body at once up to its first yield.</summary>
 		public void StartCoroutine(IEnumerator routine)
 		{

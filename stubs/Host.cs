@@ -30,6 +30,9 @@ namespace UnityEngine
 		/// <summary>Scaled seconds since the start.</summary>
 		internal static double now;
 
+		/// <summary>Frames run since the start.</summary>
+		internal static int frame;
+
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool Quitted { get; internal set; }
 
@@ -45,6 +48,7 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Frame(float seconds)
 		{
+			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
 			List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
@@ -132,6 +136,7 @@ namespace UnityEngine
 			pending.Clear();
 			keys.Clear();
 			now = 0;
+			frame = 0;
 			Time.timeScale = 1f;
 			Quitted = false;
 			SceneManager.loading = -1;

@@ -114,5 +114,10 @@ namespace UnityEngine
 		{
 			return (int)Math.Floor(f);
 		}
+
+		public static float Max(float a, float b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 }

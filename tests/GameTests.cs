@@ -65,6 +65,8 @@ public class GameTests : Play
 	public void WinPaysUnlocksTheNextLevelOnceAndShowsItInTheMenu()
 	{
 		ToLevel(1);
+		// Off the bike, the arrow goes on flagging the win while the win panel shows.
+		Obj("Arrow").transform.parent = null;
 		PassAllCheckpoints();
 		Assert.True(Shown("WinPanel"));
 		Assert.False(Shown("Bike"));
@@ -122,6 +124,11 @@ public class GameTests : Play
 		Assert.False(Shown("PausePanel"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.NotEqual(timer, Text("Timer"));
+		int pauseBanners = Logged("ads: banner 300x250 TopRight shown");
+		Run("gameplaybtn pause", "wait 0.2", "gameplaybtn Resume", "wait 1");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(3, Logged("ads: banner 300x60 TopRight shown"));
+		Assert.Equal(pauseBanners + 1, Logged("ads: banner 300x250 TopRight shown"));
 	}
 
 	[Fact]
@@ -144,7 +151,9 @@ public class GameTests : Play
 		Run("gameplaybtn pause", "gameplaybtn Home");
 		Assert.True(Shown("LoadingPanel"));
 		Assert.Equal(1, Logged("analytics: LevelQuit 1"));
+		Assert.Equal(2, Logged("ads: interstitial shown"));
 		Run("wait 5");
+		Assert.Equal(3, Logged("ads: interstitial shown"));
 		Assert.True(Shown("MainPanel"));
 		Assert.False(Shown("LoadingPanel"));
 	}

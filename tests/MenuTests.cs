@@ -34,7 +34,9 @@ public class MenuTests : Play
 		Run("MainMenubtn MenuBack");
 		Assert.True(Shown("MainPanel"));
 		Assert.False(Shown("BikeSelectionPanel"));
+		Assert.Equal(2, Logged("ads: banner 300x250 TopRight shown"));
 		Assert.Contains("bike: bike0", Run("MainMenubtn Play"));
+		Assert.Equal(2, Logged("ads: banner 320x50 BottomLeft shown"));
 	}
 
 	[Fact]
