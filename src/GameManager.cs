@@ -34,9 +34,9 @@ public class GameManager : MonoBehaviour
 
 	public Text winscore;
 
-	private bool unityhezapstartapp;
+	private bool canShowEndAd;
 
-	private bool unityhezstart2;
+	private bool canShowPauseAd;
 
 	public MeshRenderer[] meh;
 
@@ -74,9 +74,9 @@ public class GameManager : MonoBehaviour
 	{
 		this.ctrlHub = GameObject.Find("gameScenario");
 		this.outsideControls = this.ctrlHub.GetComponent<controlHub>();
-		base.Invoke("panalhide", 2f);
-		this.unityhezapstartapp = true;
-		this.unityhezstart2 = true;
+		base.Invoke("hideIntroPanel", 2f);
+		this.canShowEndAd = true;
+		this.canShowPauseAd = true;
 		// carbuy holds the chosen bike index, 0 to 2, set by MainMenuScripts; any other value
 		// keeps the material's current texture.
 		if (PlayerPrefs.GetInt("carbuy") == 0)
@@ -175,7 +175,7 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-	public void panalhide()
+	public void hideIntroPanel()
 	{
 		// After the 2 second intro panel 3 is hidden, the gameplay panel 4 shown and the bike
 		// enabled.
@@ -193,7 +193,7 @@ public class GameManager : MonoBehaviour
 		this.winscore.text = PlayerPrefs.GetInt("WinScore").ToString();
 		// Turns seconds into m:ss, e.g. 140 seconds becomes 2 and 20, shown as "2:20".
 		int minutes = Mathf.FloorToInt(this.timeperlevels / 60f);
-		int seconds = Mathf.FloorToInt(this.timeperlevels - (float)(minutes * 60));
+		int seconds = Mathf.FloorToInt(this.timeperlevels - minutes * 60);
 		this.timerText.text = string.Format("{0:0}:{1:00}", minutes, seconds);
 		if (PlayerPrefs.GetInt("timestop") == 1)
 		{
@@ -237,7 +237,7 @@ public class GameManager : MonoBehaviour
 			bannerGamePlay.Destroy();
 
 			// Limits the win-screen ad to one show per scene load.
-			if (unityhezapstartapp)
+			if (canShowEndAd)
 			{
                 bannerPause.LoadAd(getAdRequest());
                 bannerPause.Show();
@@ -245,13 +245,13 @@ public class GameManager : MonoBehaviour
                 if (Advertisement.IsReady())
 				{
 					Advertisement.Show();
-					unityhezapstartapp = false;
+					canShowEndAd = false;
                 }
 				else if (intVideo.IsLoaded())
 				{
 					intVideo.Show();
 					intVideo.LoadAd(getAdRequest());
-					unityhezapstartapp = false;
+					canShowEndAd = false;
 				}
 			}
 			// Cleared as well, but arrowrotate sets it again each frame while all checkpoints are
@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour
 			this.gmpanels[1].SetActive(true);
 			this.playercar.gameObject.GetComponent<AudioSource>().enabled = false;
 			// Delayed half a second so the fail panel appears before time is slowed.
-			base.Invoke("timedel", 0.5f);
+			base.Invoke("slowTime", 0.5f);
 			this.playercar.SetActive(false);
 
 			bannerGamePlay.Hide();
@@ -277,13 +277,13 @@ public class GameManager : MonoBehaviour
 			if (Advertisement.IsReady())
 			{
 				Advertisement.Show();
-				unityhezapstartapp = false;
+				canShowEndAd = false;
 			}
 			else if (intVideo.IsLoaded())
 			{
 				intVideo.Show();
 				intVideo.LoadAd(getAdRequest());
-					unityhezapstartapp = false;
+					canShowEndAd = false;
 			}
 			AnalyticsEvent.LevelFail(MainMenuScripts._instance.levelSelbtnnumber);
 		}
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
 		yield break;
 	}
 
-	public void timedel()
+	public void slowTime()
 	{
 		Time.timeScale = 0.0001f;
 	}
@@ -331,7 +331,7 @@ public class GameManager : MonoBehaviour
 			isPause = false;
 			this.gmpanels[2].SetActive(false);
 			this.playercar.gameObject.GetComponent<AudioSource>().enabled = true;
-			CancelInvoke("timedel");
+			CancelInvoke("slowTime");
 			Time.timeScale = 1f;
 			bannerPause.Hide();
 			bannerPause.Destroy();
@@ -363,7 +363,7 @@ public class GameManager : MonoBehaviour
 			isPause = true;
 			this.gmpanels[2].SetActive(true);
 			this.playercar.gameObject.GetComponent<AudioSource>().enabled = false;
-			base.Invoke("timedel", 0.5f);
+			base.Invoke("slowTime", 0.5f);
 
 			bannerGamePlay.Hide();
 			bannerGamePlay.Destroy();
@@ -377,13 +377,13 @@ public class GameManager : MonoBehaviour
 			if (Advertisement.IsReady())
 			{
 				Advertisement.Show();
-				unityhezstart2 = false;
+				canShowPauseAd = false;
 			}
 			else if (intVideo.IsLoaded())
 			{
 				intVideo.Show();
 				intVideo.LoadAd(getAdRequest());
-				unityhezstart2 = false;
+				canShowPauseAd = false;
 			}					
 			break;
 		}
