@@ -1,5 +1,4 @@
 using GoogleMobileAds.Api;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.Advertisements;
@@ -44,21 +43,19 @@ public class MainMenuScripts : MonoBehaviour
 
 	public Text winscore;
 
-	private bool interstitailadd;
+	private bool canShowLevelAd;
 
 	public Material bikeMaterial;
 
 	public Texture[] bikeTexture;
-
-	private static Dictionary<string, int> am;
 
 	InterstitialAd intVideo;
 	BannerView bannerMain;
 	BannerView bannerQuit;
 	BannerView bannerCarSelection;
 	BannerView bannerSettings;
-	BannerView bannerLevel1;
-	BannerView bannerLevel1Load;
+	BannerView bannerLevelSelection;
+	BannerView bannerLevelLoading;
 
 	string bannerId;
 	string videoId;
@@ -74,7 +71,7 @@ public class MainMenuScripts : MonoBehaviour
 	private void Start()
 	{
 
-        this.interstitailadd = true;
+        this.canShowLevelAd = true;
 
         initializeAds();
 
@@ -99,10 +96,10 @@ public class MainMenuScripts : MonoBehaviour
 			this.Menupanel[0].SetActive(false);
 
 
-			this.interstitailadd = false;
+			this.canShowLevelAd = false;
 			base.Invoke("MenuLoading", 5f);
 		}
-		this.interstitailadd = true;
+		this.canShowLevelAd = true;
 		// isnext from GameManager's Next button reopens level selection directly.
 		if (PlayerPrefs.GetInt("isnext") == 1)
 		{
@@ -110,8 +107,8 @@ public class MainMenuScripts : MonoBehaviour
 			this.Menupanel[2].SetActive(true);
 			this.Menupanel[0].SetActive(false);
 
-			bannerLevel1.LoadAd(getAdRequest());
-			bannerLevel1.Show();
+			bannerLevelSelection.LoadAd(getAdRequest());
+			bannerLevelSelection.Show();
 		}
 		else
 		{
@@ -144,8 +141,8 @@ public class MainMenuScripts : MonoBehaviour
 		bannerQuit = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 		bannerCarSelection = new BannerView(bannerId, AdSize.Banner, AdPosition.BottomLeft);
 		bannerSettings = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
-		bannerLevel1 = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
-		bannerLevel1Load = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
+		bannerLevelSelection = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
+		bannerLevelLoading = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 	}
 
 	private void assignMusicSource()
@@ -269,8 +266,7 @@ public class MainMenuScripts : MonoBehaviour
 
 	public void MainMenubtn(string menubtn)
 	{
-		string text = menubtn;
-		switch (text)
+		switch (menubtn)
 		{
 		case "Play":
 			this.Menupanel[0].SetActive(false);
@@ -305,9 +301,9 @@ public class MainMenuScripts : MonoBehaviour
 			this.Menupanel[2].SetActive(false);
 			this.Menupanel[1].SetActive(true);
 
-			bannerLevel1.Hide();
-			bannerLevel1.Destroy();
-			bannerLevel1 = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
+			bannerLevelSelection.Hide();
+			bannerLevelSelection.Destroy();
+			bannerLevelSelection = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.TopRight);
 
 			bannerCarSelection.LoadAd(getAdRequest());
 			bannerCarSelection.Show();
@@ -428,8 +424,8 @@ public class MainMenuScripts : MonoBehaviour
 		bannerCarSelection.Hide();
 		bannerCarSelection.Destroy();
 		bannerCarSelection = new BannerView(bannerId, AdSize.Banner, AdPosition.BottomLeft);
-		bannerLevel1.LoadAd(getAdRequest());
-		bannerLevel1.Show();
+		bannerLevelSelection.LoadAd(getAdRequest());
+		bannerLevelSelection.Show();
 	}
 
 	/// <summary>
@@ -441,24 +437,24 @@ public class MainMenuScripts : MonoBehaviour
 		this.levelSelbtnnumber = levelnumber;
 		this.Menupanel[2].SetActive(false);
 		this.Menupanel[4].SetActive(true);
-		if (bannerLevel1 != null)
+		if (bannerLevelSelection != null)
 		{
-			bannerLevel1.Hide();
-			bannerLevel1.Destroy();
+			bannerLevelSelection.Hide();
+			bannerLevelSelection.Destroy();
 		}
 
-		bannerLevel1Load.LoadAd(getAdRequest());
-		bannerLevel1Load.Show();
+		bannerLevelLoading.LoadAd(getAdRequest());
+		bannerLevelLoading.Show();
 
 		// Limits the level-start interstitial to once per menu scene load.
-		if (this.interstitailadd)
+		if (this.canShowLevelAd)
 		{
 			if (intVideo.IsLoaded())
 			{
 				intVideo.Show();
 				intVideo.LoadAd(getAdRequest());
 			}
-			this.interstitailadd = false;
+			this.canShowLevelAd = false;
 		}
 		// One second on the loading panel before the gameplay scene, index 1, loads.
 		base.Invoke("loading", 1f);
@@ -471,8 +467,8 @@ public class MainMenuScripts : MonoBehaviour
 
 	public void loading()
 	{
-		bannerLevel1Load.Hide();
-		bannerLevel1Load.Destroy();
+		bannerLevelLoading.Hide();
+		bannerLevelLoading.Destroy();
 		Application.LoadLevel(1);
 	}
 }
