@@ -8,13 +8,13 @@ using UnityEngine;
 public class arrowrotate : MonoBehaviour
 {
 	public GameObject[] checkpointsss;
-	public static int checkpon;
+	public static int checkpointIndex;
 	private bool once;
 
 	private void Start()
 	{
 		this.once = true;
-		arrowrotate.checkpon = 0;
+		arrowrotate.checkpointIndex = 0;
 	}
 
 	private void Update()
@@ -26,23 +26,23 @@ public class arrowrotate : MonoBehaviour
 			// order.
 			this.checkpointsss = (from go in GameObject.FindGameObjectsWithTag("checkpoint")
 			orderby go.name
-			select go).ToArray<GameObject>();
+			select go).ToArray();
 			this.once = false;
 		}
-		MonoBehaviour.print(arrowrotate.checkpon);
-		// checkpon is raised by triggercheckpoint; if the scene has no checkpoints the level
+		MonoBehaviour.print(arrowrotate.checkpointIndex);
+		// checkpointIndex is raised by triggercheckpoint; if the scene has no checkpoints the level
 		// counts as won on the first frame.
-		if (arrowrotate.checkpon == this.checkpointsss.Length)
+		if (arrowrotate.checkpointIndex == this.checkpointsss.Length)
 		{
 			GameManager._instance.iswin = true;
 			GameManager._instance.isfailed = false;
 		}
-		if (arrowrotate.checkpon < this.checkpointsss.Length)
+		if (arrowrotate.checkpointIndex < this.checkpointsss.Length)
 		{
 			// Only the current checkpoint's collider is switched on here, so checkpoints must
 			// start with colliders off to be taken in order.
-			this.checkpointsss[arrowrotate.checkpon].gameObject.GetComponent<BoxCollider>().enabled = true;
-			Vector3 forward = this.checkpointsss[arrowrotate.checkpon].gameObject.transform.position - base.transform.position;
+			this.checkpointsss[arrowrotate.checkpointIndex].gameObject.GetComponent<BoxCollider>().enabled = true;
+			Vector3 forward = this.checkpointsss[arrowrotate.checkpointIndex].gameObject.transform.position - base.transform.position;
 			Quaternion rotation = Quaternion.LookRotation(forward);
 			base.transform.rotation = rotation;
 		}

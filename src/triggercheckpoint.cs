@@ -11,7 +11,7 @@ public class triggercheckpoint : MonoBehaviour
 
 	private AudioSource audioSource;
 
-	public static int hitcounts;
+	public static int hitsLeft;
 
 	public ParticleSystem checkpointparticles;
 
@@ -25,13 +25,13 @@ public class triggercheckpoint : MonoBehaviour
 	{
 		triggercheckpoint.instance = this;
 		// The player may hit barriers six times; the sixth hit fails the level.
-		triggercheckpoint.hitcounts = 6;
+		triggercheckpoint.hitsLeft = 6;
 		this.audioSource = base.GetComponent<AudioSource>();
 	}
 
 	private void checkFailCondition()
 	{
-		if (triggercheckpoint.hitcounts == 0)
+		if (triggercheckpoint.hitsLeft == 0)
 		{
 			GameManager._instance.isfailed = true;
 		}
@@ -45,8 +45,8 @@ public class triggercheckpoint : MonoBehaviour
 			other.gameObject.SetActive(false);
 			this.audioSource.PlayOneShot(this.impact, 0.7f);
 			// Moves arrowrotate on to the next checkpoint and on to the win check.
-			arrowrotate.checkpon++;
-			UnityEngine.Object.Instantiate<ParticleSystem>(this.checkpointparticles, other.gameObject.transform.position, Quaternion.identity);
+			arrowrotate.checkpointIndex++;
+			UnityEngine.Object.Instantiate(this.checkpointparticles, other.gameObject.transform.position, Quaternion.identity);
 			// Each checkpoint adds 10 coins straight to the saved total.
 			PlayerPrefs.SetInt("WinScore", PlayerPrefs.GetInt("WinScore") + 10);
 		}
@@ -57,32 +57,31 @@ public class triggercheckpoint : MonoBehaviour
 			this.dooropen[2].SetActive(true);
 			other.gameObject.SetActive(false);
 			this.gearoff.SetActive(false);
-			foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag("audin"))
+			foreach (GameObject audin in GameObject.FindGameObjectsWithTag("audin"))
 			{
-				gameObject.gameObject.GetComponent<Animator>().enabled = true;
+				audin.GetComponent<Animator>().enabled = true;
 			}
-			GameObject[] array2 = GameObject.FindGameObjectsWithTag("audout");
-			foreach (GameObject gameObject2 in array2)
+			foreach (GameObject audout in GameObject.FindGameObjectsWithTag("audout"))
 			{
-				gameObject2.gameObject.SetActive(false);
+				audout.SetActive(false);
 			}
 		}
 	}
 
-	private void OnCollisionEnter(Collision Colhit)
+	private void OnCollisionEnter(Collision collision)
 	{
-		if (Colhit.gameObject.tag == "Barriers")
+		if (collision.gameObject.tag == "Barriers")
 		{
 			// The count stops at zero, so later hits do not fail the level again.
-			if (triggercheckpoint.hitcounts > 0)
+			if (triggercheckpoint.hitsLeft > 0)
 			{
-				triggercheckpoint.hitcounts--;
+				triggercheckpoint.hitsLeft--;
 				checkFailCondition();
 			}
 			MonoBehaviour.print("hit hogai nassu");
 		}
 		// Objects tagged levelfail fail the level on the first touch, whatever hits remain.
-		if (Colhit.gameObject.tag == "levelfail")
+		if (collision.gameObject.tag == "levelfail")
 		{
 			GameManager._instance.isfailed = true;
 		}
