@@ -38,7 +38,7 @@ public static class Program
 	{
 		Console.WriteLine(Start() + "\n");
 		string line;
-		while (!Host.Quitted && (line = Console.ReadLine()) != null)
+		while (!Host.HasQuit && (line = Console.ReadLine()) != null)
 		{
 			try
 			{

@@ -34,7 +34,7 @@ namespace UnityEngine
 		internal static int frame;
 
 		/// <summary>Set by Application.Quit.</summary>
-		public static bool Quitted { get; internal set; }
+		public static bool HasQuit { get; internal set; }
 
 		/// <summary>Every live object, active or not.</summary>
 		public static IEnumerable<GameObject> Objects => objects;
@@ -138,7 +138,7 @@ namespace UnityEngine
 			now = 0;
 			frame = 0;
 			Time.timeScale = 1f;
-			Quitted = false;
+			HasQuit = false;
 			SceneManager.loading = -1;
 		}
 

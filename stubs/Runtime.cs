@@ -64,7 +64,7 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
-			Host.Quitted = true;
+			Host.HasQuit = true;
 		}
 
 		/// <summary>No browser here: the URL goes to the player log.</summary>

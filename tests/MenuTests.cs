@@ -110,7 +110,7 @@ public class MenuTests : Play
 		Run("MainMenubtn Cross");
 		Assert.True(Shown("MainPanel"));
 		Run("key Escape", "MainMenubtn Tick");
-		Assert.True(Host.Quitted);
+		Assert.True(Host.HasQuit);
 	}
 
 	[Fact]
